@@ -523,7 +523,9 @@ public class Banco
 
     public void OnUpdateComprobarEstadosYBloqueados()
     {
-
+        OnUpdateComprobarEstadosYBloqueadosNoMejorasNiLogros();
+        OnComprobarEstadosMelloras();
+        OnComprobarEstadosLogros();
     }
 
     public void OnComprobarEstadosMelloras()

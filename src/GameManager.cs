@@ -654,6 +654,9 @@ public class GameManager : MonoBehaviour {
 
         //1 segundo
         InvokeRepeating("Cronjobs1Segundo", 1f, 1.1f);
+
+        //10 segundos
+        InvokeRepeating("Cronjobs10Segundos", 10f, 10f);
     }
     //Static Save Data
     public static void SaveData()

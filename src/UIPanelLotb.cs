@@ -26,7 +26,7 @@ public class UIPanelLotb : MonoBehaviour {
 
     private void OnClickDescargar() {
         // The flag is set before the store opens, so it stays set even if the user never installs.
-        GameManager.sInstance.mSaveDatosExtra.mDescargadoSoccer = true;
+        GameManager.sInstance.mSaveDatosExtra.mDescargadoLotb = true;
         Application.OpenURL("https://play.google.com/store/apps/details?id=com.mivarix.thelordoftheboxes");
         OnClickCerrar();
     }

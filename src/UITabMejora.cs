@@ -1,8 +1,6 @@
 using UnityEngine;
-using UnityEngine.SocialPlatforms;
 using GooglePlayGames;
 using GooglePlayGames.BasicApi;
-using UnityEngine.SocialPlatforms.GameCenter;
 using Com.Google.Android.Gms.Games;
 using Com.Google.Android.Gms.Common.Api;
 using Com.Google.Android.Gms.Games.Stats;

@@ -1,7 +1,5 @@
 using System;
-using GooglePlayGames.OurUtils;
 using GooglePlayGames.BasicApi;
-using GooglePlayGames.Native.PInvoke;
 using UnityEngine;
 
 
