@@ -457,9 +457,6 @@ public class GameManager : MonoBehaviour {
             mBanco = (Banco)bf.Deserialize(file);
             file.Close();
 
-            //Hilo creación de Elecciones
-            new Thread(mBanco.CargaEleccions).Start();
-
             mBanco.CargaLogros();
 
             if (mBanco.mLogrosConseguidos == null)
@@ -468,6 +465,9 @@ public class GameManager : MonoBehaviour {
             }
 
             mBanco.setGameManager();
+
+            //Hilo creación de Elecciones (lee mGameManager, que setGameManager acaba de poner)
+            new Thread(mBanco.CargaEleccions).Start();
 
             //Set año pasado activo
             if (mBanco.mMellorasTemporales != null)
@@ -548,9 +548,6 @@ public class GameManager : MonoBehaviour {
             mBanco = (Assets.Scripts.Hell.BancoHell)bf.Deserialize(file);
             file.Close();
 
-            //Hilo creación de Elecciones
-            new Thread(mBanco.CargaEleccions).Start();
-
             mBanco.CargaLogros();
 
             if (mBanco.mLogrosConseguidos == null)
@@ -559,6 +556,9 @@ public class GameManager : MonoBehaviour {
             }
 
             mBanco.setGameManager();
+
+            //Hilo creación de Elecciones (lee mGameManager, que setGameManager acaba de poner)
+            new Thread(mBanco.CargaEleccions).Start();
 
             //Set año pasado activo
             if (mBanco.mMellorasTemporales != null)

@@ -44,9 +44,9 @@ public abstract class Juego : IDisposable
         get { return GameManager.sInstance; }
     }
 
-    protected static string Texto(string nombre)
+    protected static string Texto(string nombre, int n = 1)
     {
-        return Host.Buscar(nombre).GetComponent<Text>().text;
+        return Host.Buscar(nombre, n).GetComponent<Text>().text;
     }
 
     protected static bool Activo(string nombre)

@@ -1,0 +1,80 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+public class GuardadoTests : Juego
+{
+    private static string Fichero(string nombre)
+    {
+        return Path.Combine(Application.persistentDataPath, nombre);
+    }
+
+    [Fact]
+    public void GuardaCada90SegundosAlPausarYAlSalir()
+    {
+        Arrancar();
+        Host.Correr(85f);
+        Assert.False(File.Exists(Fichero("savegame.dat")));
+        Host.Correr(10f);
+        Assert.True(File.Exists(Fichero("savegame.dat")));
+        Assert.True(File.Exists(Fichero("saveextra.dat")));
+
+        File.Delete(Fichero("savegame.dat"));
+        Host.Pausar();
+        Assert.True(File.Exists(Fichero("savegame.dat")));
+
+        File.Delete(Fichero("savegame.dat"));
+        Host.Salir();
+        Assert.True(File.Exists(Fichero("savegame.dat")));
+    }
+
+    [Fact]
+    public void AlVolverSeRecuperanDineroContratosMejorasYExtras()
+    {
+        Arrancar();
+        Banco.AddDinero(30000);
+        Host.Correr(1.2f);
+        Host.Tocar("ButtonElemAmpliar");
+        Host.Tocar("ButtonElemAmpliar");
+        Host.Tocar("ButtonMelloras");
+        Host.Correr(1.2f);
+        Host.Tocar("ButtonElemAmpliar");
+        Gm.mSaveDatosExtra.mRecordMinijuego1 = 7;
+        ulong dinero = Banco.GetDineroBanco();
+        Host.Salir();
+
+        Arrancar();
+        Assert.Equal(dinero, Banco.GetDineroBanco());
+        Assert.Equal(2ul, Banco.GetElementos()[1].GetCantidad());
+        Assert.True(Banco.GetMelloras()[0].IsComprada());
+        Assert.Equal(5ul, Banco.GetBilleteActualClick());
+        Assert.Equal(7, Gm.mSaveDatosExtra.mRecordMinijuego1);
+        Assert.False(Activo("Tutorial0"));
+    }
+
+    [Fact]
+    public void ElTiempoFueraProduceYUnaPartidaAntiguaSeActualiza()
+    {
+        Arrancar();
+        Banco.AddDinero(200);
+        Host.Correr(1.2f);
+        Host.Tocar("ButtonElemAmpliar");
+        Host.Tocar("ButtonElemAmpliar");
+        Elemento contrato = Banco.GetElementos()[1];
+        Assert.Equal(150ul, contrato.GetMaxActualBote());
+
+        Host.Pausar();
+        ulong bote = contrato.GetActualBote();
+        Banco.mFechaSerializacion = DateTime.Now.AddSeconds(-100).ToString();
+        Host.Reanudar();
+        Assert.InRange(contrato.GetActualBote(), bote + 100, 150ul);
+
+        Banco.mCodVersion = 1;
+        Host.Salir();
+        Arrancar();
+        Assert.Equal(Gm.mVersionActual, Banco.mCodVersion);
+        Assert.Equal(2ul, Banco.GetElementos()[1].GetCantidad());
+        Assert.Equal(32, Banco.GetElementos().Count);
+    }
+}
