@@ -57,12 +57,13 @@ public class GuardadoTests : Juego
     public void ElTiempoFueraProduceYUnaPartidaAntiguaSeActualiza()
     {
         Arrancar();
-        Banco.AddDinero(200);
+        Banco.AddDinero(400);
         Host.Correr(1.2f);
         Host.Tocar("ButtonElemAmpliar");
         Host.Tocar("ButtonElemAmpliar");
         Elemento contrato = Banco.GetElementos()[1];
         Assert.Equal(150ul, contrato.GetMaxActualBote());
+        Assert.True(Banco.GetElementos()[2].IsDesbloqueado());
 
         Host.Pausar();
         ulong bote = contrato.GetActualBote();
@@ -70,11 +71,20 @@ public class GuardadoTests : Juego
         Host.Reanudar();
         Assert.InRange(contrato.GetActualBote(), bote + 100, 150ul);
 
+        // Una partida de una versión con menos contratos: los nuevos llegan sin marcar.
+        Banco.mElementos.RemoveRange(3, 29);
         Banco.mCodVersion = 1;
         Host.Salir();
         Arrancar();
         Assert.Equal(Gm.mVersionActual, Banco.mCodVersion);
         Assert.Equal(2ul, Banco.GetElementos()[1].GetCantidad());
         Assert.Equal(32, Banco.GetElementos().Count);
+
+        // Solo la revisión de cada 10 segundos desbloquea un contrato que nadie marcó como siguiente.
+        Banco.AddDinero(400);
+        Host.Correr(1.2f);
+        Assert.False(Banco.GetElementos()[3].IsDesbloqueado());
+        Host.Correr(10f);
+        Assert.True(Banco.GetElementos()[3].IsDesbloqueado());
     }
 }
