@@ -71,29 +71,22 @@ public class InfiernoTests : Juego
     public void LasPromocionesAnotanLaDescargaYConLaAppInstaladaElPremioMultiplicaPorDiezUnaVez()
     {
         Arrancar();
-        TextWriter error = Console.Error;
-        StringWriter log = new StringWriter();
-        Console.SetError(log);
-        try
+        string log = ConLog(() =>
         {
             Host.Abrir("PanelAnuncio");
             Assert.True(Host.Tocar("ButtonDescarga"));
-            Assert.Contains("OpenURL: ", log.ToString());
-            Assert.False(Gm.mSaveDatosExtra.mDescargadoLotb || Gm.mSaveDatosExtra.mDescargadoSoccer);
-            Host.Tocar("PanelAnuncio/ButtonCerrar");
-            Assert.False(Activo("PanelAnuncio"));
+        });
+        Assert.Contains("OpenURL: ", log);
+        Assert.False(Gm.mSaveDatosExtra.mDescargadoLotb || Gm.mSaveDatosExtra.mDescargadoSoccer);
+        Host.Tocar("PanelAnuncio/ButtonCerrar");
+        Assert.False(Activo("PanelAnuncio"));
 
-            Host.Abrir("PanelSoccer");
-            Assert.Equal("Soccer game", Texto("PanelSoccer/TextTitulo"));
-            Assert.True(Host.Tocar("PanelSoccer/ButtonAceptar"));
-            Assert.True(Gm.mSaveDatosExtra.mDescargadoSoccer);
-            Assert.Null(Host.Buscar("PanelSoccer"));
-            Assert.Contains("soccermanagerclicker", log.ToString());
-        }
-        finally
-        {
-            Console.SetError(error);
-        }
+        Host.Abrir("PanelSoccer");
+        Assert.Equal("Soccer game", Texto("PanelSoccer/TextTitulo"));
+        log = ConLog(() => Assert.True(Host.Tocar("PanelSoccer/ButtonAceptar")));
+        Assert.True(Gm.mSaveDatosExtra.mDescargadoSoccer);
+        Assert.Null(Host.Buscar("PanelSoccer"));
+        Assert.Contains("soccermanagerclicker", log);
 
         Banco.AddDinero(500);
         Host.Pausar();

@@ -55,6 +55,25 @@ public abstract class Juego : IDisposable
         return g != null && g.activeInHierarchy;
     }
 
+    /// <summary>
+    /// Lo que el juego y los stand-ins escriben en el log mientras corre la acción.
+    /// </summary>
+    protected static string ConLog(Action accion)
+    {
+        TextWriter error = Console.Error;
+        StringWriter log = new StringWriter();
+        Console.SetError(log);
+        try
+        {
+            accion();
+        }
+        finally
+        {
+            Console.SetError(error);
+        }
+        return log.ToString();
+    }
+
     public void Dispose()
     {
         string[] errores = Host.Errores.ToArray();

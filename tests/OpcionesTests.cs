@@ -64,21 +64,14 @@ public class OpcionesTests : Juego
         Host.Tocar("AlertUI(Clone)/ButtonCerrar");
         Assert.Null(Host.Buscar("AlertUI(Clone)"));
 
-        TextWriter error = Console.Error;
-        StringWriter log = new StringWriter();
-        Console.SetError(log);
-        try
+        string log = ConLog(() =>
         {
             Host.Escribir("InputField", "Ana");
             Host.Tocar("PopupCompartir(Clone)/ButtonCompartir");
-        }
-        finally
-        {
-            Console.SetError(error);
-        }
+        });
         string captura = Path.Combine(Application.persistentDataPath, "SavedScreen.jpg");
         Assert.Equal("Ana", Banco.mNombreUsuario);
         Assert.True(File.Exists(captura));
-        Assert.Contains("Compartir: " + captura, log.ToString());
+        Assert.Contains("Compartir: " + captura, log);
     }
 }

@@ -57,7 +57,6 @@ namespace UnityEngine
 
     public class Collision2D
     {
-        public Collider2D collider;
         public GameObject gameObject;
     }
 
@@ -102,8 +101,8 @@ namespace UnityEngine
                     {
                         cuerpo.mReposo = true;
                         cuerpo.velocity = new Vector2(0, 0);
-                        Enviar(caja.gameObject, "OnCollisionEnter2D", new Collision2D { collider = otra, gameObject = otra.gameObject });
-                        Enviar(otra.gameObject, "OnCollisionEnter2D", new Collision2D { collider = caja, gameObject = caja.gameObject });
+                        Enviar(caja.gameObject, "OnCollisionEnter2D", new Collision2D { gameObject = otra.gameObject });
+                        Enviar(otra.gameObject, "OnCollisionEnter2D", new Collision2D { gameObject = caja.gameObject });
                     }
                 }
             }

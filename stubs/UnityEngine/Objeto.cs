@@ -63,11 +63,6 @@ namespace UnityEngine
             return base.GetHashCode();
         }
 
-        public override string ToString()
-        {
-            return name;
-        }
-
         public static Object Instantiate(Object original)
         {
             return Motor.Clonar(original, null, null);
@@ -341,18 +336,13 @@ namespace UnityEngine
             Motor.sInvocaciones.RemoveAll(i => i.mDueno == this && i.mMetodo == metodo);
         }
 
-        public void CancelInvoke()
-        {
-            Motor.sInvocaciones.RemoveAll(i => i.mDueno == this);
-        }
-
         public static void print(object mensaje)
         {
             Debug.Log(mensaje);
         }
     }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         [NoCopiar] internal Transform mPadre;
         [NoCopiar] internal List<Transform> mHijos = new List<Transform>();
@@ -403,11 +393,6 @@ namespace UnityEngine
         public Transform GetChild(int indice)
         {
             return mHijos[indice];
-        }
-
-        public IEnumerator GetEnumerator()
-        {
-            return mHijos.GetEnumerator();
         }
 
         /// <summary>
