@@ -5,7 +5,8 @@ using Xunit;
 
 public class MinijuegosTests : Juego
 {
-    // Toca la pantalla cuando el billete que cuelga va a estar a "distancia" del último colocado.
+    // Toca la pantalla cuando el billete que cuelga va a estar a "distancia" a la derecha del último
+    // colocado, así un billete que vuelca no cae sobre otro más bajo de la pila.
     private static void SoltarA(float distancia)
     {
         Transform animador = Host.Buscar("Animador").transform;
@@ -17,7 +18,7 @@ public class MinijuegosTests : Juego
             float siguiente = x + (x - antes);
             antes = x;
             float ultimo = Host.Buscar("JuegoApilar").GetComponent<ApilaTorre>().ultimoColocado.transform.position.x;
-            if (Math.Abs(Math.Abs(siguiente - ultimo) - distancia) < 0.03f)
+            if (Math.Abs(siguiente - ultimo - distancia) < 0.03f)
             {
                 Host.TocarPantalla();
                 Host.Correr(2f);
@@ -54,7 +55,7 @@ public class MinijuegosTests : Juego
         SoltarA(0f);
         Assert.Equal("15", Texto("MiniJuegoApilado/TextoGanado"));
 
-        SoltarA(1.5f);
+        SoltarA(0.6f);
         Host.Correr(1f);
         Assert.False(Activo("MiniJuegoApilado"));
         Assert.True(Activo("PopupFinMiniJuego"));

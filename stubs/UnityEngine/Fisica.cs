@@ -1,6 +1,7 @@
 // Stand-in headless del motor Unity (no es Unity): física 2D sencilla. Un Rigidbody2D sin
-// restricciones cae por la gravedad; al primer solape de su caja con otro collider sólido ambos
-// reciben OnCollisionEnter2D y el cuerpo queda quieto; con un trigger se envía OnTriggerEnter2D.
+// restricciones cae por la gravedad; al primer solape de su caja con otro collider sólido bajo su
+// centro ambos reciben OnCollisionEnter2D y el cuerpo queda quieto; si su centro queda fuera del
+// ancho del soporte, vuelca y sigue cayendo. Con un trigger se envía OnTriggerEnter2D.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -97,7 +98,7 @@ namespace UnityEngine
                             Enviar(caja.gameObject, "OnTriggerEnter2D", otra);
                         }
                     }
-                    else if (!cuerpo.mReposo)
+                    else if (!cuerpo.mReposo && Math.Abs(caja.transform.position.x - otra.transform.position.x) <= otra.Extension().x)
                     {
                         cuerpo.mReposo = true;
                         cuerpo.velocity = new Vector2(0, 0);
