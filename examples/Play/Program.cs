@@ -1,6 +1,7 @@
 // El host: arranca la escena "Logo" en el stand-in del motor y convierte cada línea de la entrada
 // estándar en un toque, una espera o un mensaje de la aplicación. No tiene lógica del juego.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using UnityEngine;
 using UnityEngine.Advertisements;
@@ -64,7 +65,8 @@ public static class Program
                     Host.Salir();
                     return;
                 case "show":
-                    foreach (string l in Host.Pantalla(p.Length > 1 ? p[1] : null))
+                    hecho = p.Length == 1 || Host.Buscar(p[1]) != null;
+                    foreach (string l in hecho ? Host.Pantalla(p.Length > 1 ? p[1] : null) : new List<string>())
                     {
                         Console.WriteLine(l);
                     }
