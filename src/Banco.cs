@@ -79,8 +79,8 @@ public class Banco
         mTiempoTemporal = 0;
 		// The last-upgrade times start five minutes in the past and are stored as local-format
 		// strings.
-		mTimeUltimaMellora = System.DateTime.Now.AddMinutes(-5.0).ToString();
-		mTimeUltimaMellora2 = System.DateTime.Now.AddMinutes(-5.0).ToString();
+		mTimeUltimaMellora = System.DateTime.Now.AddMinutes(-5.0).ToString("o");
+		mTimeUltimaMellora2 = System.DateTime.Now.AddMinutes(-5.0).ToString("o");
 	}
 
     /// <summary>
@@ -1039,7 +1039,7 @@ public class Banco
         float aux = this.mGameManager.GetTiempoDesdeInicioApp();
         this.mTiempoDeJuego = this.mTiempoDeJuego + aux - this.mTiempoTemporal;
         this.mTiempoTemporal = aux;
-        this.mFechaSerializacion = System.DateTime.Now.ToString();
+        this.mFechaSerializacion = System.DateTime.Now.ToString("o");
     }
 
     public void SetTiempoTemporal(float tiempo)

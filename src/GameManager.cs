@@ -213,7 +213,7 @@ public class GameManager : MonoBehaviour {
             }
             else
             {
-                mBanco.mFechaSerializacion = System.DateTime.Now.ToString();
+                mBanco.mFechaSerializacion = System.DateTime.Now.ToString("o");
             }
         }
 
@@ -664,7 +664,7 @@ public class GameManager : MonoBehaviour {
         //Para calcular el tiempo al que se guardan los datos
         GetBanco().UpdateTiempoDeJuego();
 
-        GetBanco().mFechaSerializacion = System.DateTime.Now.ToString();
+        GetBanco().mFechaSerializacion = System.DateTime.Now.ToString("o");
 
         //Guardar en el BancoSave
         BinaryFormatter bf = new BinaryFormatter();

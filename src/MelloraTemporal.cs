@@ -45,9 +45,9 @@ public class MelloraTemporal
         mEstado = estado;
         if (estado)
         {
-            // Stored in the current culture's format and parsed the same way in
-            // OnAfterDeserialize, so changing the device locale can break parsing.
-            mTiempoActivacion = System.DateTime.Now.ToString();
+            // Stored in the round-trip (ISO 8601) format, which DateTime.Parse reads back the
+            // same in any culture, so changing the device locale keeps the time.
+            mTiempoActivacion = System.DateTime.Now.ToString("o");
         }
     }
 

@@ -56,7 +56,7 @@ public class UIPopupEleccion : MonoBehaviour
 
         mStatus = true;
         // Records when a boost pop-up was last shown, as the current time in string form.
-        GameManager.GetBanco().mTimeUltimaMellora = DateTime.Now.ToString();
+        GameManager.GetBanco().mTimeUltimaMellora = DateTime.Now.ToString("o");
     }
 
 

@@ -55,7 +55,7 @@ public class UIPopupMelloras : MonoBehaviour
         }
         mStatus = true;
         // Records when a boost offer was last shown, as the current time in string form.
-        GameManager.GetBanco().mTimeUltimaMellora = DateTime.Now.ToString();
+        GameManager.GetBanco().mTimeUltimaMellora = DateTime.Now.ToString("o");
     }
 
 

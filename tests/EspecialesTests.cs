@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.Advertisements;
@@ -33,6 +34,8 @@ public class EspecialesTests : Juego
     [Fact]
     public void LaMejoraConVideoTerminadoSeAplicaConCuentaAtrasYSigueTrasReiniciar()
     {
+        CultureInfo cultura = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("en-US");
         Arrancar();
         AbrirMejora(ShowResult.Finished);
         Assert.True(Host.Tocar("PopupMelloraTemporal(Clone)/ButtonOK"));
@@ -50,8 +53,17 @@ public class EspecialesTests : Juego
             Assert.Equal(5ul, Banco.GetBilleteActualClick());
         }
 
+        // Se vuelve con el dispositivo en otra región: las fechas guardadas se leen igual.
         Host.Salir();
-        Arrancar();
+        CultureInfo.CurrentCulture = new CultureInfo("es-ES");
+        try
+        {
+            Arrancar();
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = cultura;
+        }
         Assert.NotNull(Gm.mMelloraActiva);
         Assert.Equal(m.mId, Gm.mMelloraActiva.mId);
         Assert.True(Activo("ButtonMelloraTemporal"));
