@@ -168,16 +168,18 @@ public class GameManager : MonoBehaviour {
                 {
                     int mDif = (int)(System.DateTime.Now.Subtract(System.DateTime.Parse(mMelloraActiva.mTiempoActivacion)).TotalSeconds);
 
-                    if (mMelloraActiva.mTiempo > mDif)
+                    if (mMelloraActiva.GetTiempo() > mDif)
 					{
 
-                        IniciarCuentaAtrasMejoraTemporal(mMelloraActiva.mTiempo - mDif, mMelloraActiva);
+                        IniciarCuentaAtrasMejoraTemporal(mMelloraActiva.GetTiempo() - mDif, mMelloraActiva);
 
                         mMelloraActiva.SetEstadoSinCambiarTiempo(true);
                         mBanco.Recalcular();
                     }
 					else
 					{
+						//Acabó mientras estaba en pausa: se termina como al acabar su cuenta atrás
+						IniciarCuentaAtrasMejoraTemporal(0, mMelloraActiva);
 						mMelloraActiva = null;
                     }
 
