@@ -468,9 +468,6 @@ public class GameManager : MonoBehaviour {
 
             mBanco.setGameManager();
 
-            //Hilo creación de Elecciones (lee mGameManager, que setGameManager acaba de poner)
-            new Thread(mBanco.CargaEleccions).Start();
-
             //Set año pasado activo
             if (mBanco.mMellorasTemporales != null)
             {
@@ -485,6 +482,10 @@ public class GameManager : MonoBehaviour {
             {
                 mBanco.Actualizar();
             }
+
+            //Hilo creación de Elecciones (lee mGameManager, que setGameManager acaba de poner, y las
+            //mejoras temporales que Actualizar pudo cambiar)
+            new Thread(mBanco.CargaEleccions).Start();
 
             //Recalcular
             mBanco.Recalcular();
@@ -559,9 +560,6 @@ public class GameManager : MonoBehaviour {
 
             mBanco.setGameManager();
 
-            //Hilo creación de Elecciones (lee mGameManager, que setGameManager acaba de poner)
-            new Thread(mBanco.CargaEleccions).Start();
-
             //Set año pasado activo
             if (mBanco.mMellorasTemporales != null)
             {
@@ -576,6 +574,10 @@ public class GameManager : MonoBehaviour {
             {
                 mBanco.Actualizar();
             }
+
+            //Hilo creación de Elecciones (lee mGameManager, que setGameManager acaba de poner, y las
+            //mejoras temporales que Actualizar pudo cambiar)
+            new Thread(mBanco.CargaEleccions).Start();
 
             //Recalcular
             mBanco.Recalcular();
