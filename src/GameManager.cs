@@ -768,7 +768,7 @@ public class GameManager : MonoBehaviour {
                 //Se mostrará
                 mInstanciaPopUpRecompensaJuegos = Instantiate(mUIManager.mPanelSoccerDescargado);
             }
-        } else
+        } else if (mInstanciaPopUpRecompensaJuegos == null)
         {
             mSaveDatosExtra.mDescargadoSoccer = false;
         }
@@ -781,7 +781,7 @@ public class GameManager : MonoBehaviour {
                 mInstanciaPopUpRecompensaJuegos = Instantiate(mUIManager.mPanelLotbDescargado);
             }
         }
-        else
+        else if (mInstanciaPopUpRecompensaJuegos == null)
         {
             mSaveDatosExtra.mDescargadoLotb = false;
         }

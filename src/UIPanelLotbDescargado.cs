@@ -17,12 +17,11 @@ public class UIPanelLotbDescargado : MonoBehaviour {
     }
 
     private void OnClickOk() {
-        // The digit-length check treats any balance with at most 19 digits as safe to multiply by
-        // 9.
+        // Ten times the balance must fit in a ulong, so the balance is at most ulong.MaxValue / 10.
         Debug.Log("Ulong max = " + ulong.MaxValue.ToString().Length+" aca "+ GameManager.GetBanco().GetDineroBanco().ToString().Length);
         // Adding nine times the balance makes ten times the total, e.g. 5 000 becomes 50 000. Past
-        // 19 digits the top-up is capped at 1 000 below ulong.MaxValue.
-        if ((ulong.MaxValue.ToString().Length -1) >= GameManager.GetBanco().GetDineroBanco().ToString().Length)
+        // that the top-up is capped at 1 000 below ulong.MaxValue.
+        if (GameManager.GetBanco().GetDineroBanco() <= ulong.MaxValue / 10)
         {
             GameManager.GetBanco().AddDinero(GameManager.GetBanco().GetDineroBanco() * 9);
         }

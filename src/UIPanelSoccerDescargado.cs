@@ -28,10 +28,10 @@ public class UIPanelSoccerDescargado : MonoBehaviour
     void OnClickOk()
     {
         Debug.Log("Ulong max = " + ulong.MaxValue.ToString().Length +" aca "+ GameManager.GetBanco().GetDineroBanco().ToString().Length);
-        // Compares decimal digit counts: if the balance has at most 19 digits it gets nine times
-        // itself added (10x total), otherwise it is raised to 1000 below ulong.MaxValue. Example:
-        // a balance of 500 has 500*9 = 4500 added.
-        if(ulong.MaxValue.ToString().Length - 1 >= GameManager.GetBanco().GetDineroBanco().ToString().Length)
+        // If ten times the balance fits in a ulong it gets nine times itself added (10x total),
+        // otherwise it is raised to 1000 below ulong.MaxValue. Example: a balance of 500 has
+        // 500*9 = 4500 added.
+        if(GameManager.GetBanco().GetDineroBanco() <= ulong.MaxValue / 10)
         {
             GameManager.GetBanco().AddDinero(GameManager.GetBanco().GetDineroBanco()*9);
         }

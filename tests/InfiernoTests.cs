@@ -93,7 +93,12 @@ public class InfiernoTests : Juego
         Host.Reanudar();
         Assert.Null(Host.Buscar("PanelSoccerDescargado(Clone)"));
 
+        // Las dos apps instaladas a la vez: el segundo premio espera a que se cierre el primero.
+        Host.Abrir("PanelLotb");
+        Assert.True(Host.Tocar("PanelLotb/ButtonAceptar"));
+        Assert.True(Gm.mSaveDatosExtra.mDescargadoLotb);
         Directory.CreateDirectory(Application.persistentDataPath.Replace("corruptmayorclicker", "soccermanagerclicker"));
+        Directory.CreateDirectory(Application.persistentDataPath.Replace("corruptmayorclicker", "thelordoftheboxes"));
         Host.Pausar();
         Host.Reanudar();
         Assert.Equal("Thanks! Your money is multiplied by 10.", Texto("PanelSoccerDescargado(Clone)/TextDescripcion"));
@@ -102,18 +107,27 @@ public class InfiernoTests : Juego
         Host.Pausar();
         Host.Reanudar();
         Assert.Null(Host.Buscar("PanelSoccerDescargado(Clone)"));
-
-        Host.Abrir("PanelLotb");
-        Assert.True(Host.Tocar("PanelLotb/ButtonAceptar"));
-        Assert.True(Gm.mSaveDatosExtra.mDescargadoLotb);
-        Directory.CreateDirectory(Application.persistentDataPath.Replace("corruptmayorclicker", "thelordoftheboxes"));
-        Host.Pausar();
-        Host.Reanudar();
         Assert.True(Host.Tocar("PanelLotbDescargado(Clone)/ButtonOK"));
         Assert.Equal(50000ul, Banco.GetDineroBanco());
         Host.Pausar();
         Host.Reanudar();
         Assert.Null(Host.Buscar("PanelLotbDescargado(Clone)"));
+
+        // Un saldo cuyo décuplo no cabe en un ulong sube hasta cerca del máximo, sin dar la vuelta.
+        Gm.mSaveDatosExtra.mRecompensaSoccer = false;
+        Gm.mSaveDatosExtra.mDescargadoSoccer = true;
+        Banco.AddDinero(5000000000000000000 - 50000);
+        Host.Pausar();
+        Host.Reanudar();
+        Assert.True(Host.Tocar("PanelSoccerDescargado(Clone)/ButtonOK"));
+        Assert.Equal(ulong.MaxValue - 1000, Banco.GetDineroBanco());
+        Gm.mSaveDatosExtra.mRecompensaLotb = false;
+        Gm.mSaveDatosExtra.mDescargadoLotb = true;
+        Banco.RestarDinero(ulong.MaxValue - 1000 - 5000000000000000000);
+        Host.Pausar();
+        Host.Reanudar();
+        Assert.True(Host.Tocar("PanelLotbDescargado(Clone)/ButtonOK"));
+        Assert.Equal(ulong.MaxValue - 1000, Banco.GetDineroBanco());
     }
 
     [Fact]
