@@ -125,11 +125,14 @@ public class UIOpciones : MonoBehaviour
             // Starts after 1 s and repeats every 1 s; each call removes one second, so 30
             // remaining gives about 30 ticks before the panel hides.
             InvokeRepeating("onUpdateCuentaAtras", 1f, 1f);
-            // The video button is only hidden here, never re-shown, so it stays hidden on later
-            // openings once the ads manager reported it unavailable.
+            // The video button shows only while the ads manager has a video ready.
             if(!mGameManager.GetBannerManager().IsDisponible())
             {
                 mPanelEsperaVideo.gameObject.SetActive(false);
+            }
+            else
+            {
+                mPanelEsperaVideo.gameObject.SetActive(true);
             }
         }
         else

@@ -32,6 +32,16 @@ public class OpcionesTests : Juego
         Host.Correr(3f);
         Assert.InRange(int.Parse(Texto("TextPanelEsperaSiguienteCantidad").TrimEnd('s')), 195, 197);
 
+        // Sin vídeo listo no se ofrece; cuando lo hay, vuelve a ofrecerse.
+        Advertisement.mIniciado = false;
+        Host.Tocar("Opciones/ButtonCerrar");
+        Host.Tocar("ButtonCompartir");
+        Assert.False(Activo("ButtonPanelEsperaVideo"));
+        Advertisement.mIniciado = true;
+        Host.Tocar("Opciones/ButtonCerrar");
+        Host.Tocar("ButtonCompartir");
+        Assert.True(Activo("ButtonPanelEsperaVideo"));
+
         Host.ResultadoAnuncio = ShowResult.Finished;
         Assert.True(Host.Tocar("ButtonPanelEsperaVideo"));
         Host.Correr(1.1f);

@@ -124,7 +124,8 @@ namespace UnityEngine.Advertisements
     public static class Advertisement
     {
         public static ShowResult mResultado = ShowResult.Finished;
-        private static bool mIniciado;
+        // Sin iniciar no hay vídeo listo; un test lo pone a false para ver la app sin vídeos.
+        public static bool mIniciado;
 
         public static bool isSupported
         {
