@@ -10,15 +10,15 @@ public class Cerrar : MonoBehaviour
     public Cerrar() { }
 
     /// <summary>
-    /// The button is taken from this object, replacing the Inspector value; a click only disables
-    /// the button.
+    /// The button is taken from this object, replacing the Inspector value; a click hides
+    /// mObjetoCerrar.
     /// </summary>
     private void Start()
     {
         mBotonCerrar = this.GetComponent<Button>();
 
         mBotonCerrar.onClick.AddListener(() => { 
-            mBotonCerrar.enabled = false;
+            mObjetoCerrar.SetActive(false);
         }); 
     }
 

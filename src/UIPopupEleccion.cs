@@ -73,8 +73,8 @@ public class UIPopupEleccion : MonoBehaviour
     {
         if (!mStatus)
         {
-            // Retries with the stored mEleccions, not the argument, so the first call's choice is
-            // lost unless it was already set.
+            // Keeps the argument so the retry shows this same choice.
+            mEleccions = eleccion;
             Invoke("MostrarMensajeInvoke", 0.1f);
         }
         else
