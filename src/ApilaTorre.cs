@@ -185,6 +185,7 @@ public class ApilaTorre : MonoBehaviour {
 	}
 
     private void OnClickButtonCerrar() {
+        this.transform.position=Vector3.zero;
         EliminarElementosColocados();
         mPanelPadre.gameObject.SetActive(false);
     }

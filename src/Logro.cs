@@ -138,7 +138,7 @@ public class Logro : System.IComparable<Logro>
 
     public override string ToString()
     {
-        return "Logro: " + this.mNombre +" mCantidad: " + this.mCantidad +" /n";
+        return "Logro: " + this.mNombre +" mCantidad: " + this.mCantidad +" \n";
     }
 }
 

@@ -227,6 +227,7 @@ public class UITabElemento : MonoBehaviour
 
 	public void SetLogro (GameManager manager, Logro logro)
 	{
+		GetComponent<Image> ().sprite = mSpriteElemento;
 		mGameManager = manager;
 
 		mLogro = logro;
