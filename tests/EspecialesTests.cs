@@ -108,35 +108,23 @@ public class EspecialesTests : Juego
         Assert.True(Activo("ButtonMelloraTemporal"));
 
         // Con la app en pausa: una duplicada dura el doble; vencida, al volver se quita y viene otra.
-        Gm.GetUIManager().mActivadaEleccion = false;
-        Host.Tocar("ButtonMelloraTemporal");
-        Host.Correr(0.2f);
-        Host.Tocar("PopupMelloraTemporal(Clone)/ButtonOK");
-        m = Activa();
-        m.mDuplicada = true;
-        Host.Pausar();
-        m.mTiempoActivacion = DateTime.Now.AddSeconds(-m.mTiempo - 5).ToString("o");
-        Host.Reanudar();
-        Assert.True(m.mEstado);
-        Host.Correr(m.mTiempo + 111f);
-        Assert.False(m.mEstado);
-        Assert.True(Activo("ButtonMelloraTemporal"));
-
-        Gm.GetUIManager().mActivadaEleccion = false;
-        Host.Tocar("ButtonMelloraTemporal");
-        Host.Correr(0.2f);
-        Host.Tocar("PopupMelloraTemporal(Clone)/ButtonOK");
-        m = Activa();
-        m.mDuplicada = true;
-        Host.Pausar();
-        m.mTiempoActivacion = DateTime.Now.AddSeconds(-m.GetTiempo() - 5).ToString("o");
-        Host.Reanudar();
-        Host.Correr(1.2f);
-        Assert.False(m.mEstado || m.mDuplicada);
-        Assert.Null(Gm.mMelloraActiva);
-        Assert.False(Activo("ButtonMelloraTemporal"));
-        Host.Correr(111f);
-        Assert.True(Activo("ButtonMelloraTemporal"));
+        foreach (bool vencida in new[] { false, true })
+        {
+            AbrirMejora(ShowResult.Finished);
+            Host.Tocar("PopupMelloraTemporal(Clone)/ButtonOK");
+            m = Activa();
+            m.mDuplicada = true;
+            Host.Pausar();
+            m.mTiempoActivacion = DateTime.Now.AddSeconds(-(vencida ? m.GetTiempo() : m.mTiempo) - 5).ToString("o");
+            Host.Reanudar();
+            Host.Correr(1.2f);
+            Assert.Equal(!vencida, m.mEstado && m.mDuplicada);
+            Assert.Equal(!vencida, Gm.mMelloraActiva != null);
+            Assert.Equal(!vencida, Activo("ButtonMelloraTemporal"));
+            Host.Correr(m.mTiempo + 111f);
+            Assert.False(m.mEstado || m.mDuplicada);
+            Assert.True(Activo("ButtonMelloraTemporal"));
+        }
 
         // La cuenta atrás del botón sale de la fecha de activación: vencida, oculta el botón.
         Gm.GetUIManager().mActivadaEleccion = false;
