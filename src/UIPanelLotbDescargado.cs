@@ -17,10 +17,10 @@ public class UIPanelLotbDescargado : MonoBehaviour {
     }
 
     private void OnClickOk() {
-        // Ten times the balance must fit in a ulong, so the balance is at most ulong.MaxValue / 10.
         Debug.Log("Ulong max = " + ulong.MaxValue.ToString().Length+" aca "+ GameManager.GetBanco().GetDineroBanco().ToString().Length);
-        // Adding nine times the balance makes ten times the total, e.g. 5 000 becomes 50 000. Past
-        // that the top-up is capped at 1 000 below ulong.MaxValue.
+        // Adding nine times the balance makes ten times the total, e.g. 5 000 becomes 50 000. When
+        // ten times the balance does not fit in a ulong, the top-up is capped at 1 000 below
+        // ulong.MaxValue.
         if (GameManager.GetBanco().GetDineroBanco() <= ulong.MaxValue / 10)
         {
             GameManager.GetBanco().AddDinero(GameManager.GetBanco().GetDineroBanco() * 9);
