@@ -377,7 +377,8 @@ public class Elemento
     {
         //Calcular produccion desde serializado (Fecha a tiempo actual)
         UInt64 tiempoTranscurridoDesdeSerializado = (UInt64)((DateTime.Now.Subtract(fechaSerializacion)).TotalSeconds / 2);
-        mBote += (this.mActualPorSegundo * tiempoTranscurridoDesdeSerializado);
+        // The pot stops at its cap, as it does each second while the game runs.
+        mBote = Math.Min(mBote + (this.mActualPorSegundo * tiempoTranscurridoDesdeSerializado), mActualMaxBote);
     }
 
     /// <summary>

@@ -71,6 +71,18 @@ public class GuardadoTests : Juego
         Host.Reanudar();
         Assert.InRange(contrato.GetActualBote(), bote + 100, 150ul);
 
+        // Con la autorrecolección en marcha al volver, lo de fuera se cobra solo hasta el tope del bote.
+        MelloraTemporal auto = Banco.mMellorasTemporales[0];
+        auto.SetEstado(true);
+        Banco.Recalcular();
+        Gm.IniciarCuentaAtrasMejoraTemporal(auto.GetTiempo(), auto);
+        Host.Correr(1.2f);
+        Host.Pausar();
+        ulong dinero = Banco.GetDineroBanco();
+        Banco.mFechaSerializacion = DateTime.Now.AddSeconds(-1000).ToString("o");
+        Host.Reanudar();
+        Assert.InRange(Banco.GetDineroBanco() - dinero, 150ul, 160ul);
+
         // Una partida de una versión con menos contratos: los nuevos llegan sin marcar.
         Banco.mElementos.RemoveRange(3, 29);
         Banco.mCodVersion = 1;
