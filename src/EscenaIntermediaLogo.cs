@@ -30,9 +30,7 @@ public class EscenaIntermediaLogo : MonoBehaviour
 
         while (!async.isDone)
         {
-            // The shown percentage comes from stream progress for level 1, not from the async
-            // operation itself.
-            mTextoPorcentaje.text = (Application.GetStreamProgressForLevel(1) * 100).ToString() + "%";
+            mTextoPorcentaje.text = (async.progress * 100).ToString() + "%";
             yield return null;
         }
     }

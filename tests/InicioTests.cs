@@ -9,7 +9,7 @@ public class InicioTests : Juego
     {
         Host.Iniciar("Logo");
         Host.Correr(2f);
-        Assert.Equal("100%", Texto("TextPorcentaje"));
+        Assert.Equal("0%", Texto("TextPorcentaje"));
 
         Host.Correr(1.5f);
         GameObject contenido = Host.Buscar("Content");

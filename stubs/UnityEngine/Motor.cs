@@ -35,6 +35,7 @@ namespace UnityEngine
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone { get; internal set; }
+        public float progress { get; internal set; }
     }
 
     internal class Invocacion
