@@ -125,7 +125,7 @@ public class UIManager : MonoBehaviour{
 
         // crear componentes
         CargarTabs();
-		mCheckMostrarMelloraTemporal ();
+		CheckMostrarMelloraTemporal ();
         // Started after CargarTabs because the coroutine reads mTabLogros.
         StartCoroutine(checkLogros());
         Debug.Log("Acumulado " + GameManager.GetBanco().GetBoteAcumulado());
@@ -178,7 +178,7 @@ public class UIManager : MonoBehaviour{
     }
 
 	// Comprobación de melloras temporales. Al principio se comprobará: aleatorio entre 5 y 10 segundos y luego el resto
-	public void mCheckMostrarMelloraTemporal() {
+	public void CheckMostrarMelloraTemporal() {
 		if (mMelloraTemporalActiva == null) {
 			mButtonMelloraTemporal.gameObject.SetActive (false);
             System.Random random = new System.Random();

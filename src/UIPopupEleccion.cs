@@ -130,7 +130,7 @@ public class UIPopupEleccion : MonoBehaviour
         GameManager.GetBanco().Recalcular();
         mGameManager.GetUIManager().MostrarBotonActualMelloraTemporal(mMelloraElegida.mMellora);
         mGameManager.IniciarCuentaAtrasMejoraTemporal(mMelloraElegida.mMellora.GetTiempo(), mMelloraElegida.mMellora);
-        mGameManager.GetUIManager().mCheckMostrarMelloraTemporal();
+        mGameManager.GetUIManager().CheckMostrarMelloraTemporal();
         Destroy(this.gameObject);
     }
   
@@ -177,6 +177,6 @@ public class UIPopupEleccion : MonoBehaviour
         }
         // Runs after Destroy, which only takes effect at the end of the frame, so this component
         // is still usable here.
-        mGameManager.GetUIManager().mCheckMostrarMelloraTemporal();
+        mGameManager.GetUIManager().CheckMostrarMelloraTemporal();
     }
 }

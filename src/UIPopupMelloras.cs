@@ -118,6 +118,6 @@ public class UIPopupMelloras : MonoBehaviour
                 Destroy(this.gameObject);
                 break;
         }
-        mGameManager.GetUIManager().mCheckMostrarMelloraTemporal();
+        mGameManager.GetUIManager().CheckMostrarMelloraTemporal();
     }
 }
