@@ -26,7 +26,7 @@ public class MelloraTemporal
     public bool mXaSumado;
     public bool mDuplicada;
 
-    public MelloraTemporal(int id, string nombre, string imagen, bool incrClick, double incrPorSegundo, double increAlmacen, bool autoRecoletado, float tiempo, float incrementoBanco, bool eBo ) {
+    public MelloraTemporal(int id, string nombre, string imagen, bool incrClick, double incrPorSegundo, double increAlmacen, bool autoRecoletado, float tiempo, float incrementoBanco, bool boaMellora ) {
         mId = id;
         this.mNombre = nombre;
         this.mImagen = imagen;
@@ -38,7 +38,7 @@ public class MelloraTemporal
         this.mIncrementoMaxAlmacen = increAlmacen;
         this.mGameManager = GameManager.sInstance;
         this.mIncrementoBanco = incrementoBanco;
-        this.mBoaMellora = eBo;
+        this.mBoaMellora = boaMellora;
     }
 
     public void SetEstado(bool estado ) {
