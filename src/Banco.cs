@@ -789,7 +789,6 @@ public class Banco
 	public void CalcularProduccionCerrado()
 	{
 		DateTime result;
-		result = new DateTime();
 		if (DateTime.TryParse(this.mFechaSerializacion, out result))
 		{
 			foreach (var v in this.mElementos)

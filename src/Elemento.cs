@@ -71,7 +71,7 @@ public class Elemento
         this.mDesbloqueoEsteNivel = dineroDesbloqueo;
         this.mDescripcion = descripcion;
         this.mImagen = imagen;
-        this.mActualPorSegundo = (UInt64)this.mCantidad * this.mPorSegundoInicial;
+        this.mActualPorSegundo = this.mCantidad * this.mPorSegundoInicial;
         this.mActualMaxBote = this.mMaxBoteInicial;
         this.mActualPrecio = precio;
         this.mBonificadorAutorecolectado = false;
@@ -140,7 +140,7 @@ public class Elemento
 
         this.mDescripcion = descripcion;
         this.mImagen = imagen;
-        this.mActualPorSegundo = (UInt64)this.mCantidad * this.mPorSegundoInicial;
+        this.mActualPorSegundo = this.mCantidad * this.mPorSegundoInicial;
         this.mActualMaxBote = this.mMaxBoteInicial;
         this.mBonificadorAutorecolectado = false;
         this.mDesbloqueado = false;
@@ -397,9 +397,7 @@ public class Elemento
 
     public String DesbloqueableEn()
     {
-        String str = String.Empty;
-
-        return str;
+        return String.Empty;
     }
 
     /// <summary>

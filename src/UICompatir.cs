@@ -99,7 +99,7 @@ public class UICompatir : MonoBehaviour {
             }
             else
             {
-                t2 += string.Empty+ valor.ToString()[i];
+                t2 += valor.ToString()[i];
                 ngrupo--;
             }
         }
@@ -127,7 +127,7 @@ public class UICompatir : MonoBehaviour {
         if (mInputFieldNombre.text.Length < 1)
         {
             GameObject alert = Resources.Load("UI/AlertUI", typeof(GameObject)) as GameObject;
-            alert = Instantiate(alert) as GameObject;
+            alert = Instantiate(alert);
             UIAlert uiAlert = alert.GetComponentInChildren<UIAlert>();
             // Start is called by hand so that SetTexto works before Unity's own Start.
             uiAlert.Start();

@@ -801,7 +801,7 @@ public class UIManager : MonoBehaviour{
         else if (cantidad < 1000000000)
         {
             // 2,345,678 / 100,000 = 23, which prints "2.3M".
-            UInt64 parteEntera = cantidad / (10 * 10000);
+            UInt64 parteEntera = cantidad / 100000UL;
             builder.Append(parteEntera / 10);
             builder.Append(".");
             builder.Append(parteEntera % 10);

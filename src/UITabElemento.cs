@@ -287,8 +287,8 @@ public class UITabElemento : MonoBehaviour
 
                 // maxValue goes first because Slider clamps value to the current max. In the
                 // reverse order a larger pot would be cut to the old max.
-                mSlider.maxValue = (float)mElemento.GetMaxActualBote();
-                mSlider.value = (float)mElemento.GetActualBote();
+                mSlider.maxValue = mElemento.GetMaxActualBote();
+                mSlider.value = mElemento.GetActualBote();
 
 				// Full means exactly equal to the max, so the pot has to be capped at the max.
 				// With a count of zero the pot never counts as full.
@@ -398,8 +398,8 @@ public class UITabElemento : MonoBehaviour
 			mTitulo.color = mColorTextoBlanco;
 			mDescripcion.color = mColorTextoMarron;
 			mDescripcion.text = mGameManager.GetIdioma().GetTexto(mElemento.mDescripcion);
-			mSlider.maxValue = (float)mElemento.GetMaxActualBote ();
-			mSlider.value = (float)mElemento.GetActualBote ();
+			mSlider.maxValue = mElemento.GetMaxActualBote ();
+			mSlider.value = mElemento.GetActualBote ();
 
 			GetComponent<Image> ().color = mColorPanelVisible;
 			mButtonImagen.image.color = mColorTextoBlanco;
