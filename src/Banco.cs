@@ -943,22 +943,22 @@ public class Banco
             this.mBoteAcumulado = (ulong.Parse(this.mBoteAcumulado) + cantidad).ToString();
             return;
         }
-        ulong vuelta = ulong.Parse(this.mBoteAcumulado.Substring(this.mBoteAcumulado.Length - 20, this.mBoteAcumulado.Length - 1));
-        ulong elementos = ulong.Parse(this.mBoteAcumulado.Substring(0, this.mBoteAcumulado.Length - 19));
+        ulong parteBaja = ulong.Parse(this.mBoteAcumulado.Substring(this.mBoteAcumulado.Length - 20, this.mBoteAcumulado.Length - 1));
+        ulong parteAlta = ulong.Parse(this.mBoteAcumulado.Substring(0, this.mBoteAcumulado.Length - 19));
 
         // When the low part would pass 19 nines, the high part gains one and the low part takes
         // the remainder.
-        if ((vuelta + cantidad) > 9999999999999999999)
+        if ((parteBaja + cantidad) > 9999999999999999999)
         {
-            ulong resto = 9999999999999999999 - (vuelta + cantidad);
-            elementos++;
-            vuelta = resto;
+            ulong resto = 9999999999999999999 - (parteBaja + cantidad);
+            parteAlta++;
+            parteBaja = resto;
         }
         else
         {
-            vuelta += cantidad;
+            parteBaja += cantidad;
         }
-        this.mBoteAcumulado = elementos.ToString() + vuelta.ToString();
+        this.mBoteAcumulado = parteAlta.ToString() + parteBaja.ToString();
     }
 
     public bool EsBoteAcumuladoMayorQueCantidad(string cantidad)

@@ -80,7 +80,7 @@ public class UICompatir : MonoBehaviour {
         mInputFieldNombre = GetComponentInChildren<InputField>();
         mInputFieldNombre.GetComponentInChildren<Text>().text = mGameManager.GetIdioma().GetTexto("destinatario");
         //Le damos formato al numero
-        string t2 = string.Empty;
+        string textoTotal = string.Empty;
         ulong valor = GameManager.GetBanco().GetDineroBanco();
         // Size of the leading digit group, 1 to 3. Example: 1234567 has 7 digits, so the first
         // group is 1 digit, giving "1,234,567 $".
@@ -93,18 +93,18 @@ public class UICompatir : MonoBehaviour {
         {
             if (ngrupo == 0)
             {
-                t2 += "," + valor.ToString()[i];
+                textoTotal += "," + valor.ToString()[i];
                 // Two because the current digit already starts the new group of three.
                 ngrupo = 2;
             }
             else
             {
-                t2 += valor.ToString()[i];
+                textoTotal += valor.ToString()[i];
                 ngrupo--;
             }
         }
-        t2 += " $";
-        mTextTotal.text = t2;
+        textoTotal += " $";
+        mTextTotal.text = textoTotal;
         if (GameManager.GetBanco().mNombreUsuario != null && GameManager.GetBanco().mNombreUsuario!=string.Empty)
         {
             mInputFieldNombre.text = GameManager.GetBanco().mNombreUsuario;

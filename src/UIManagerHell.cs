@@ -47,9 +47,9 @@ public class UIManagerHell : UIManager
     public override void OnClickCompartir()
     {
         // Loads the inferno share popup prefab from Resources and instantiates it.
-        GameObject ga = (GameObject)Resources.Load("UI/PopupCompartirHell", typeof(GameObject));
+        GameObject prefab = (GameObject)Resources.Load("UI/PopupCompartirHell", typeof(GameObject));
 
-        ga = Instantiate(ga);
+        prefab = Instantiate(prefab);
         mGameManager.googleAnalytics.LogScreen("Compartir");
     }
 }
