@@ -18,8 +18,8 @@ public class Banco
     /// </summary>
     [SerializeField] protected string mBoteAcumulado;
     /// <summary>
-    /// A local-format timestamp written by UpdateTiempoDeJuego and cleared once offline earnings
-    /// are applied.
+    /// A round-trip (ISO 8601) timestamp written by UpdateTiempoDeJuego and cleared once offline
+    /// earnings are applied.
     /// </summary>
     public String mFechaSerializacion;
     [SerializeField] protected float mTiempoDeJuego;
@@ -77,8 +77,8 @@ public class Banco
         mMellorasTemporales = new List<MelloraTemporal>();
         mTiempoDeJuego = 0;
         mTiempoTemporal = 0;
-		// The last-upgrade times start five minutes in the past and are stored as local-format
-		// strings.
+		// The last-upgrade times start five minutes in the past and are stored as round-trip
+		// (ISO 8601) strings.
 		mTimeUltimaMellora = System.DateTime.Now.AddMinutes(-5.0).ToString("o");
 		mTimeUltimaMellora2 = System.DateTime.Now.AddMinutes(-5.0).ToString("o");
 	}
